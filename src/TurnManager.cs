@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class TurnManager : MonoBehaviour
+{
+    public TurnManager()
+    {
+    }
+
+    public static void CheckNext(int diceNumber, Box box)
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class UIManager : MonoBehaviour
+{
+    public UIManager()
+    {
+    }
+
+    public void Replay()
+    {
+        Constants.Reset();
+        SceneManager.LoadScene("Ludo");
+    }
+
+    public void OnHomeClick()
+    {
+        Constants.Reset();
+        SceneManager.LoadScene("Main Menu");
+    }
+
+    public void OnExitClick()
+    {
+    }
+
+    public void OnYesClick()
+    {
+    }
+}
