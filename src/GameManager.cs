@@ -24,6 +24,12 @@ public class GameManager : MonoBehaviour
     public GameObject blueTokenParent;
     public GameObject yellowTokenParent;
 
+    //Each colour's path: 51 track boxes from its start box, 5 home boxes and its winner box
+    public List<Box> redPlayerPath;
+    public List<Box> bluePlayerPath;
+    public List<Box> greenPlayerPath;
+    public List<Box> yellowPlayerPath;
+
     private List<BoardTokens> outputList;
 
     public Dictionary<int, List<BoardTokens>> allPlayerTokens;
@@ -67,6 +73,10 @@ public class GameManager : MonoBehaviour
     {
         turnList = new List<int>();
         colorPath = new Dictionary<BoardTokenColor, List<Box>>();
+        colorPath.Add(BoardTokenColor.RED, redPlayerPath);
+        colorPath.Add(BoardTokenColor.BLUE, bluePlayerPath);
+        colorPath.Add(BoardTokenColor.GREEN, greenPlayerPath);
+        colorPath.Add(BoardTokenColor.YELLOW, yellowPlayerPath);
 
         turnIndicatorDictionary = new Dictionary<int, GameObject>();
         allPlayerTokens = new Dictionary<int, List<BoardTokens>>();
