@@ -445,7 +445,9 @@ public class GameManager : MonoBehaviour
         }
         else
         {
+            turnList.RemoveAt(0);
             AddTurn();
+            OnTurnFinish();
         }
     }
 

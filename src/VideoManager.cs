@@ -49,7 +49,7 @@ public class VideoManager : MonoBehaviour
 
     public void Resume()
     {
-        if (videoPlayer.isPlaying)
+        if (!videoPlayer.isPlaying)
         {
             videoPlayer.Play();
         }

@@ -37,7 +37,14 @@ public class WinnerManagement : MonoBehaviour
             adhandler.ShowInterstitialAd();
         }
 
-        playerNames = GameManager.Instance.listOfPlayers;
+        //The winners stand first, in finishing order, then the rest
+        foreach (string player in GameManager.Instance.listOfPlayers)
+        {
+            if (!playerNames.Contains(player))
+            {
+                playerNames.Add(player);
+            }
+        }
 
         for (int i = 0; i < playerNames.Count; i++)
         {
