@@ -152,7 +152,7 @@ public class ConsolePlayer
             screen.WriteLine("Lit: " + string.Join(", ", game.homeFrames.Where(f => f.activeSelf).Select(f => f.name)));
             foreach (var tokens in Object.FindObjectsOfType<BoardTokens>().GroupBy(t => t.boardTokenColor))
             {
-                screen.WriteLine($"{ColorName(tokens.Key)} tokens: " + string.Join(", ", tokens.Select(Place)));
+                screen.WriteLine($"{Scenes.ColorName(tokens.Key)} tokens: " + string.Join(", ", tokens.Select(Place)));
             }
         }
         screen.WriteLine("Buttons: " + string.Join(", ", Object.FindObjectsOfType<Button>().Where(b => b.interactable).Select(b => b.name).Distinct()));
@@ -162,13 +162,10 @@ public class ConsolePlayer
     static string Place(BoardTokens token) =>
         token.tokenPositionValue == -1 ? "yard" : token.tokenPositionValue == Constants.MAX_NUMBER_FOR_HOME ? "home" : "box " + token.tokenPositionValue;
 
-    static string ColorName(BoardTokenColor color) => color.ToString().ToLower();
-
     static string ColorName(Color color)
     {
-        BoardTokenColor[] colors = { BoardTokenColor.BLUE, BoardTokenColor.YELLOW, BoardTokenColor.GREEN, BoardTokenColor.RED };
         Color[] values = { Color.blue, Color.yellow, Color.green, Color.red };
         int index = Array.IndexOf(values, color);
-        return index < 0 ? "white" : ColorName(colors[index]);
+        return index < 0 ? "white" : Scenes.ColorName(Scenes.SEAT_COLORS[index]);
     }
 }

@@ -10,6 +10,11 @@ using UnityEngine.Video;
 
 public static class Scenes
 {
+    // The seats in turn order.
+    public static readonly BoardTokenColor[] SEAT_COLORS = { BoardTokenColor.BLUE, BoardTokenColor.YELLOW, BoardTokenColor.GREEN, BoardTokenColor.RED };
+
+    public static string ColorName(BoardTokenColor color) => color.ToString().ToLower();
+
     public static void Register()
     {
         Engine.RegisterScene("Main Menu", MainMenu);
@@ -69,24 +74,23 @@ public static class Scenes
         AddButton("Hide Ads", canvas, game.ad.HideAds);
         AddButton("Show Ads", canvas, game.ad.ShowAds);
 
-        // Seats in turn order; each colour's start box is 13 boxes after the last one's, its star 8 after its start.
+        // Each colour's start box is 13 boxes after the last seat's, its star 8 after its start.
         Transform board = Make("Board", canvas).transform;
         Box[] track = Enumerable.Range(0, 52).Select(i => AddBox("Box" + i, board, i % 13 == 0 ? BoxType.Start : i % 13 == 8 ? BoxType.Star : BoxType.None)).ToArray();
-        BoardTokenColor[] colors = { BoardTokenColor.BLUE, BoardTokenColor.YELLOW, BoardTokenColor.GREEN, BoardTokenColor.RED };
-        for (int seat = 0; seat < colors.Length; seat++)
+        for (int seat = 0; seat < SEAT_COLORS.Length; seat++)
         {
-            string color = colors[seat].ToString().ToLower();
+            string color = ColorName(SEAT_COLORS[seat]);
             List<Box> path = Enumerable.Range(0, 51).Select(i => track[(13 * seat + i) % 52]).ToList();
             path.AddRange(Enumerable.Range(1, 5).Select(i => AddBox(color + " home" + i, board, BoxType.None)));
             path.Add(AddBox(color + " winner", board, BoxType.Winner));
             GameObject tokenParent = Make(color + " tokens", canvas);
-            List<BoardTokens> tokens = Enumerable.Range(1, 4).Select(i => AddToken(color + i, tokenParent.transform, colors[seat], Make(color + " yard" + i, board).transform)).ToList();
+            List<BoardTokens> tokens = Enumerable.Range(1, 4).Select(i => AddToken(color + i, tokenParent.transform, SEAT_COLORS[seat], Make(color + " yard" + i, board).transform)).ToList();
             Set(game, color + "PlayerPath", path);
             Set(game, color + "PlayerTokens", tokens);
             Set(game, color + "TokenParent", tokenParent);
         }
-        game.homeFrames = colors.Select(c => Make(c.ToString().ToLower() + " frame", canvas)).ToArray();
-        game.playerNames = colors.Select(c => Add<Text>(c.ToString().ToLower() + " seat", canvas)).ToArray();
+        game.homeFrames = SEAT_COLORS.Select(c => Make(ColorName(c) + " frame", canvas)).ToArray();
+        game.playerNames = SEAT_COLORS.Select(c => Add<Text>(ColorName(c) + " seat", canvas)).ToArray();
 
         Image border = Add<Image>("Dice border", canvas);
         game.myDice = Add<MyDice>("Dice", border.transform);

@@ -222,7 +222,6 @@ namespace UnityEngine
             {
                 Object.Destroy(go);
             }
-            timers.RemoveAll(t => !t.owner);
             int first = objects.Count;
             scenes[name]();
             foreach (GameObject go in objects.Skip(first).Where(go => go.transform.parent == null && go.activeSelf).ToList())
