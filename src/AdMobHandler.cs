@@ -2,6 +2,7 @@
  * Starts the ad service on Awake, then on Start creates and loads a top banner, a bottom banner
  * and a full-screen ad, each held in a field. Each banner shows itself through its own loaded
  * handler. The public show and hide methods use those fields, so they depend on Start having run.
+ * The banners are destroyed with the scene.
  */
 using System;
 using UnityEngine;
@@ -96,5 +97,11 @@ public class AdMobHandler : MonoBehaviour
         bannerviewSecond.Hide();
         // Hiding the banners also tries to show the full-screen ad and starts a new one loading.
         ShowInterstitialAd();
+    }
+
+    private void OnDestroy()
+    {
+        bannerViewTop.Destroy();
+        bannerviewSecond.Destroy();
     }
 }

@@ -1,8 +1,8 @@
 /*
  * Loads two banners and a full-screen ad using the ad unit IDs set in the public fields, and gives
  * access to the single scene instance. Start requests all three ads, and each banner shows itself
- * through its loaded handler. The full-screen ad is reloaded each time it closes, so one stays
- * ready for ShowInterstitialAd.
+ * through its loaded handler. Each time the full-screen ad closes a new one is made and loaded,
+ * so one stays ready for ShowInterstitialAd. The banners are destroyed with the scene.
  */
 using System;
 using UnityEngine;
@@ -39,8 +39,8 @@ public class AdsHandler : MonoBehaviour
 
     private GoogleMobileAds.Api.InterstitialAd interstitial { get; set; }
     /// <summary>
-    /// Shared by RequestInterstitial and the closed handler, and each of them replaces it with a
-    /// fresh request.
+    /// Set by RequestInterstitial, which the closed handler calls too, with a fresh request each
+    /// time.
     /// </summary>
     private GoogleMobileAds.Api.AdRequest request { get; set; }
     void Start()
@@ -71,8 +71,8 @@ public class AdsHandler : MonoBehaviour
         string id = KEY_ANDROID_ADMOB_INTERSITIAL;
         interstitial = new InterstitialAd(id);
         request = new AdRequest.Builder().Build();
-        // Subscribed once per ad object. The closed handler reloads this same object rather than
-        // creating a new one.
+        // Subscribed once per ad object. The closed handler calls this again for a new object, as a
+        // shown one loads no other ad.
         interstitial.OnAdClosed += HandleOnAdClosed;
         interstitial.OnAdLoaded += HandleOnAdLoadedInter;
         interstitial.LoadAd(request);
@@ -84,9 +84,15 @@ public class AdsHandler : MonoBehaviour
 
     private void HandleOnAdClosed(object sender, EventArgs e)
     {
-        // Reloading on close keeps a full-screen ad ready for the next ShowInterstitialAd call.
-        request = new AdRequest.Builder().Build();
-        interstitial.LoadAd(request);
+        // A new ad on close keeps a full-screen ad ready for the next ShowInterstitialAd call.
+        interstitial.Destroy();
+        RequestInterstitial();
+    }
+
+    private void OnDestroy()
+    {
+        topBannerView.Destroy();
+        bottomBannerView.Destroy();
     }
     
     public void HandleOnBottomAdLoaded(object sender, EventArgs args)
@@ -104,7 +110,7 @@ public class AdsHandler : MonoBehaviour
     //show  ads
     public void ShowInterstitialAd()
     {
-        // Does nothing when no ad has loaded. No reload is started here, because that is left to
+        // Does nothing when no ad has loaded. No new ad is started here, because that is left to
         // the closed handler.
         if (interstitial.IsLoaded())
         {

@@ -300,7 +300,7 @@ public class GameManager : MonoBehaviour
         {
             case BoxType.Star:
                 turnList.RemoveAt(0);
-                AddTurn();
+                AddTurn(Constants.diceNumber);
                 OnTurnFinish();
                 break;
             case BoxType.Start:
@@ -365,8 +365,10 @@ public class GameManager : MonoBehaviour
                         {
                             AddTurn(Constants.diceNumber);
                         }
-
-                        AddTurn(0, true);
+                        else
+                        {
+                            AddTurn(0, true);
+                        }
                         OnTurnFinish();
                     }
                     else
@@ -480,7 +482,11 @@ public class GameManager : MonoBehaviour
         {
             (boardTokenToAnimate[i].clickableButton).interactable = false;
             (boardTokenToAnimate[i].GetComponent<iTweenEvent>()).enabled = false;
-            (boardTokenToAnimate[i].GetComponent<iTween>()).enabled = false;
+            iTween iTweenComponent = boardTokenToAnimate[i].GetComponent<iTween>();
+            if (iTweenComponent != null)
+            {
+                iTweenComponent.enabled = false;
+            }
             boardTokenToAnimate[i].transform.localScale = Vector3.one;
         }
     }

@@ -28,7 +28,7 @@ public class VideoManager : MonoBehaviour
     public void PlayPrevious()
     {
         adsHandler.ShowInterstitialAd();
-        if (counter == 0)
+        if (counter <= 0)
         {
             return;
         }

@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in, with no network: every load succeeds at once, and what the
 // screen would show (a banner shown or hidden, an interstitial) is one line on standard output. A shown
-// interstitial is closed straight away and is then no longer loaded.
+// interstitial is closed straight away and, an object for one use, loads no other ad.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -41,11 +41,12 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) => OnAdLoaded?.Invoke(this, EventArgs.Empty);
         public void Show() => Console.WriteLine($"Ad: {position} banner shown");
         public void Hide() => Console.WriteLine($"Ad: {position} banner hidden");
+        public void Destroy() => Console.WriteLine($"Ad: {position} banner destroyed");
     }
 
     public class InterstitialAd
     {
-        bool loaded;
+        bool loaded, shown;
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<EventArgs> OnAdClosed;
 
@@ -55,8 +56,11 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            if (!shown)
+            {
+                loaded = true;
+                OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         public bool IsLoaded() => loaded;
@@ -65,8 +69,11 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("Ad: interstitial shown");
             loaded = false;
+            shown = true;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        public void Destroy() => loaded = false;
     }
 
     public class RewardBasedVideoAd

@@ -27,6 +27,7 @@ namespace UnityEngine
                 Destroy(child.gameObject);
             }
             go.transform.SetParent(null);
+            go.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList().ForEach(b => Engine.Send(b, "OnDestroy"));
             go.components.ForEach(c => c.destroyed = true);
             go.destroyed = true;
             Engine.objects.Remove(go);
@@ -265,7 +266,7 @@ namespace UnityEngine
             }
         }
 
-        static void Send(MonoBehaviour behaviour, string message)
+        internal static void Send(MonoBehaviour behaviour, string message)
         {
             Type type = behaviour.GetType();
             if (!methods.TryGetValue((type, message), out MethodInfo method))

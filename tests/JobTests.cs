@@ -118,7 +118,11 @@ public class JobTests
     public void BannersShowOnLoadAndTheBoardHidesOrShowsThem()
     {
         Assert.Equal(2, session.firstScreen.Split("Ad: Top banner shown").Length - 1);
-        Assert.Contains("Ad: Top banner shown\nAd: Bottom banner shown", session.Board("Two Players"));
+        session.Run("click Three Players");
+        session.Run("click Close");
+        Assert.Contains("Ad: interstitial shown", session.Run("click Two Players"));
+        // Each scene's handlers destroy their banners as the next scene comes.
+        Assert.Contains("Ad: Top banner destroyed\nAd: Bottom banner destroyed\nAd: Top banner destroyed\nAd: Bottom banner destroyed\nAd: Top banner shown\nAd: Bottom banner shown", session.Run("click Start"));
         Assert.StartsWith("Ad: Top banner hidden\nAd: Bottom banner hidden\nAd: interstitial shown", session.Run("click Hide Ads"));
         Assert.StartsWith("Ad: Top banner shown\nAd: Bottom banner shown", session.Run("click Show Ads"));
     }

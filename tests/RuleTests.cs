@@ -22,13 +22,16 @@ public class RuleTests
     }
 
     [Fact]
-    public void SixGivesAnotherRollButAStarPassesTheTurn()
+    public void SixGivesAnotherRollEvenOnAStarButAStarPassesTheTurn()
     {
-        Session.Place("blue1", 2);
+        Session.Place("blue1", 3);
         session.Roll(6);
-        Assert.Contains("Lit: blue frame\nblue tokens: box 2, box 0,", session.Run("click blue2"));
-        session.Roll(6);
+        Assert.Contains("Lit: blue frame\nblue tokens: box 3, box 0,", session.Run("click blue2"));
+        session.Roll(5);
         Assert.Contains("Lit: green frame\nblue tokens: box 8, box 0,", session.Run("click blue1"));
+        Session.Place("green1", 2);
+        session.Roll(6);
+        Assert.Contains("Lit: green frame\nblue tokens: box 8, box 0, yard, yard\ngreen tokens: box 8,", session.Run("click green1"));
     }
 
     [Fact]
@@ -44,6 +47,13 @@ public class RuleTests
         screen = session.Roll(7);
         Assert.DoesNotContain("TOKEN_CUT", screen);
         Assert.Contains("Lit: green frame\nblue tokens: box 21, yard, yard, yard\ngreen tokens: yard, box 47,", screen);
+        // A cut on a 6 gives one more roll, not two.
+        Session.Place("blue3", 35);
+        Session.Place("green3", 3);
+        session.Roll(6);
+        Assert.Contains("Lit: green frame\nblue tokens: box 21, yard, yard, yard\ngreen tokens: yard, box 47, box 9,", session.Run("click green3"));
+        session.Roll(1);
+        Assert.Contains("Lit: blue frame", session.Run("click green3"));
     }
 
     [Fact]
