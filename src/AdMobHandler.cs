@@ -13,7 +13,7 @@ public class AdMobHandler : MonoBehaviour
 {
     private InterstitialAd interstitial;
     private BannerView bannerViewTop;
-    private BannerView bannerviewSecond;
+    private BannerView bannerViewBottom;
 
     void RequestTopBanner()
     {
@@ -35,17 +35,17 @@ public class AdMobHandler : MonoBehaviour
     public void HandleOnAdLoadedBottom(object sender, EventArgs args)
     {
         print("HandleAdLoaded event received");
-        bannerviewSecond.Show();
+        bannerViewBottom.Show();
     }
     
     void RequestBottomBanner()
     {
         string id = "YOUR_ADMOB_BOTTOM_BANNER_ID";
 
-        bannerviewSecond = new BannerView(id, AdSize.SmartBanner, AdPosition.Bottom);
-        bannerviewSecond.OnAdLoaded += HandleOnAdLoadedBottom;
+        bannerViewBottom = new BannerView(id, AdSize.SmartBanner, AdPosition.Bottom);
+        bannerViewBottom.OnAdLoaded += HandleOnAdLoadedBottom;
         AdRequest request = new AdRequest.Builder().Build();
-        bannerviewSecond.LoadAd(request);
+        bannerViewBottom.LoadAd(request);
     }
     void RequestInterstitial()
     {
@@ -88,13 +88,13 @@ public class AdMobHandler : MonoBehaviour
     public void ShowAds()
     {
         bannerViewTop.Show();
-        bannerviewSecond.Show();
+        bannerViewBottom.Show();
     }
 
     public void HideAds()
     {
         bannerViewTop.Hide();
-        bannerviewSecond.Hide();
+        bannerViewBottom.Hide();
         // Hiding the banners also tries to show the full-screen ad and starts a new one loading.
         ShowInterstitialAd();
     }
@@ -102,6 +102,6 @@ public class AdMobHandler : MonoBehaviour
     private void OnDestroy()
     {
         bannerViewTop.Destroy();
-        bannerviewSecond.Destroy();
+        bannerViewBottom.Destroy();
     }
 }
