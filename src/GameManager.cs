@@ -329,7 +329,7 @@ public class GameManager : MonoBehaviour
                 Debug.LogError("Here We will play token at home sound");
                 AudioHandler.Instance.PlaySFX(SFX.TOKEN_WIN);
 
-                if (box.boardTokens.Count == 4)
+                if (box.boardTokens.Count == Constants.MAX_TOKEN)
                 {
                     //Winner
                     if (ad)
@@ -421,7 +421,7 @@ public class GameManager : MonoBehaviour
         Debug.LogError("Total Tokens : " + boardTokenToAnimate.Count);
         for (int i = 0; i < boardTokenToAnimate.Count; i++)
         {
-            (boardTokenToAnimate[i].GetComponent<iTweenEvent>()).enabled = true;
+            boardTokenToAnimate[i].GetComponent<iTweenEvent>().enabled = true;
             iTween iTweenComponent = boardTokenToAnimate[i].GetComponent<iTween>();
 
             if (iTweenComponent != null)
@@ -455,13 +455,12 @@ public class GameManager : MonoBehaviour
 
     public void DisableAnimationForAll()
     {
-        List<BoardTokens> boardTokenToAnimate = new List<BoardTokens>();
         for (int j = 0; j < allPlayerTokens.Count; j++)
         {
             for (int i = 0; i < allPlayerTokens[j].Count; i++)
             {
-                (allPlayerTokens[j][i].GetComponent<iTweenEvent>()).enabled = false;
-                (allPlayerTokens[j][i].GetComponent<Button>()).interactable = false;
+                allPlayerTokens[j][i].GetComponent<iTweenEvent>().enabled = false;
+                allPlayerTokens[j][i].GetComponent<Button>().interactable = false;
                 iTween iTweenComponent = allPlayerTokens[j][i].GetComponent<iTween>();
                 if (iTweenComponent != null)
                 {
@@ -480,8 +479,8 @@ public class GameManager : MonoBehaviour
         List<BoardTokens> boardTokenToAnimate = allPlayerTokens[turnList[0]];
         for (int i = 0; i < boardTokenToAnimate.Count; i++)
         {
-            (boardTokenToAnimate[i].clickableButton).interactable = false;
-            (boardTokenToAnimate[i].GetComponent<iTweenEvent>()).enabled = false;
+            boardTokenToAnimate[i].clickableButton.interactable = false;
+            boardTokenToAnimate[i].GetComponent<iTweenEvent>().enabled = false;
             iTween iTweenComponent = boardTokenToAnimate[i].GetComponent<iTween>();
             if (iTweenComponent != null)
             {
@@ -496,7 +495,7 @@ public class GameManager : MonoBehaviour
         List<BoardTokens> boardTokenToAnimate = allPlayerTokens[turnList[0]];
         for (int i = 0; i < boardTokenToAnimate.Count; i++)
         {
-            (boardTokenToAnimate[i].clickableButton).interactable = false;
+            boardTokenToAnimate[i].clickableButton.interactable = false;
         }
     }
 
@@ -506,8 +505,8 @@ public class GameManager : MonoBehaviour
         {
             for (int i = 0; i < allPlayerTokens[j].Count; i++)
             {
-                (allPlayerTokens[j][i].GetComponent<Button>()).interactable = false;
-                ((allPlayerTokens[j][i].transform.GetChild(0)).GetComponent<Button>()).interactable = false;
+                allPlayerTokens[j][i].GetComponent<Button>().interactable = false;
+                allPlayerTokens[j][i].transform.GetChild(0).GetComponent<Button>().interactable = false;
             }
         }
     }
@@ -517,8 +516,8 @@ public class GameManager : MonoBehaviour
         List<BoardTokens> clickableTokensList = ClickableTokens(diceNumber);
         for (int i = 0; i < clickableTokensList.Count; i++)
         {
-            ((clickableTokensList[i]).GetComponent<Button>()).interactable = true;
-            ((clickableTokensList[i].transform.GetChild(0)).GetComponent<Button>()).interactable = true;
+            clickableTokensList[i].GetComponent<Button>().interactable = true;
+            clickableTokensList[i].transform.GetChild(0).GetComponent<Button>().interactable = true;
         }
     }
 
@@ -583,7 +582,7 @@ public class GameManager : MonoBehaviour
         {
             if (((boardTokenList[i].tokenPositionValue == -1) && (diceValue == 6)) ||
             (boardTokenList[i].tokenPositionValue != Constants.MAX_NUMBER_FOR_HOME &&
-            (((boardTokenList[i].tokenPositionValue) >= 0) && ((boardTokenList[i].tokenPositionValue + Constants.diceNumber) <= Constants.MAX_NUMBER_FOR_HOME))))
+            ((boardTokenList[i].tokenPositionValue >= 0) && ((boardTokenList[i].tokenPositionValue + Constants.diceNumber) <= Constants.MAX_NUMBER_FOR_HOME))))
             {
                 outputList.Add(boardTokenList[i]);
             }
