@@ -16,8 +16,8 @@ public class AdsHandler : MonoBehaviour
     public string KEY_ANDROID_ADMOB_VIDEO;
     public string AppLovin_SDK_Key;
 
-    private GoogleMobileAds.Api.BannerView topBannerView;
-    private GoogleMobileAds.Api.BannerView bottomBannerView;
+    private BannerView topBannerView;
+    private BannerView bottomBannerView;
 
     public static System.Action onStartAppLoaded;
 
@@ -37,12 +37,12 @@ public class AdsHandler : MonoBehaviour
         return instance;
     }
 
-    private GoogleMobileAds.Api.InterstitialAd interstitial { get; set; }
+    private InterstitialAd interstitial { get; set; }
     /// <summary>
     /// Set by RequestInterstitial, which the closed handler calls too, with a fresh request each
     /// time.
     /// </summary>
-    private GoogleMobileAds.Api.AdRequest request { get; set; }
+    private AdRequest request { get; set; }
     void Start()
     {
         RequestTopBanner();
@@ -117,5 +117,5 @@ public class AdsHandler : MonoBehaviour
             interstitial.Show();
         }
     }
-    private GoogleMobileAds.Api.RewardBasedVideoAd rewardBasedVideo;
+    private RewardBasedVideoAd rewardBasedVideo;
 }

@@ -4,10 +4,6 @@ using UnityEngine.UI;
 
 public class TurnManager : MonoBehaviour
 {
-    public TurnManager()
-    {
-    }
-
     public static void CheckNext(int diceNumber, Box box)
     {
     }

@@ -8,10 +8,6 @@ public class UIHandler : MonoBehaviour
     private int count = -1;
     private float value = 1;
 
-    public UIHandler()
-    {
-    }
-
     public void Start()
     {
         NextScreen();

@@ -3,10 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class UIManager : MonoBehaviour
 {
-    public UIManager()
-    {
-    }
-
     public void Replay()
     {
         Constants.Reset();
