@@ -65,7 +65,7 @@ public static class Constants
         {
             GameManager.Instance.myDice.DiceReposition(1);
         }
-        else if (((turnIndex == 0 || turnIndex == 1) && (MAX_PLAYER_NUMBER == 3 || MAX_PLAYER_NUMBER == 4)))
+        else if ((turnIndex == 0 || turnIndex == 1) && (MAX_PLAYER_NUMBER == 3 || MAX_PLAYER_NUMBER == 4))
         {
             Debug.LogError("Call Came Here 1 ");
             GameManager.Instance.myDice.DiceReposition(-1);
