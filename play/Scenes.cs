@@ -84,7 +84,7 @@ public static class Scenes
             path.AddRange(Enumerable.Range(1, 5).Select(i => AddBox(color + " home" + i, board, BoxType.None)));
             path.Add(AddBox(color + " winner", board, BoxType.Winner));
             GameObject tokenParent = Make(color + " tokens", canvas);
-            List<BoardTokens> tokens = Enumerable.Range(1, 4).Select(i => AddToken(color + i, tokenParent.transform, SEAT_COLORS[seat], Make(color + " yard" + i, board).transform)).ToList();
+            List<BoardTokens> tokens = Enumerable.Range(1, Constants.MAX_TOKEN).Select(i => AddToken(color + i, tokenParent.transform, SEAT_COLORS[seat], Make(color + " yard" + i, board).transform)).ToList();
             Set(game, color + "PlayerPath", path);
             Set(game, color + "PlayerTokens", tokens);
             Set(game, color + "TokenParent", tokenParent);

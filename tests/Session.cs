@@ -60,11 +60,11 @@ public class Session
     // Brings a colour's last token home with a roll of 1, the other three being home already.
     public string Finish(string color)
     {
-        for (int i = 1; i <= 3; i++)
+        for (int i = 1; i < Constants.MAX_TOKEN; i++)
         {
             Place(color + i, Constants.MAX_NUMBER_FOR_HOME);
         }
-        Place(color + 4, Constants.MAX_NUMBER_FOR_HOME - 1);
+        Place(color + Constants.MAX_TOKEN, Constants.MAX_NUMBER_FOR_HOME - 1);
         return Roll(1);
     }
 }
